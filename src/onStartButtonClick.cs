@@ -108,6 +108,8 @@ public class onStartButtonClick : MonoBehaviour
                         }
                         dataLibrary.GetComponent<DataStorageScript>().getStars = 6;
                         dataLibrary.GetComponent<DataStorageScript>().getID = id;
+                        PlayerPrefs.SetInt(dataLibrary.GetComponent<DataStorageScript>().six_stars[id].sprite,
+                            PlayerPrefs.GetInt(dataLibrary.GetComponent<DataStorageScript>().six_stars[id].sprite) + 1);
                     }
                     else
                     {
@@ -121,6 +123,8 @@ public class onStartButtonClick : MonoBehaviour
                         }
                         dataLibrary.GetComponent<DataStorageScript>().getStars = 5;
                         dataLibrary.GetComponent<DataStorageScript>().getID = id;
+                        PlayerPrefs.SetInt(dataLibrary.GetComponent<DataStorageScript>().five_stars[id].sprite,
+                            PlayerPrefs.GetInt(dataLibrary.GetComponent<DataStorageScript>().five_stars[id].sprite) + 1);
                     }
                     isReachGuar = true;
                     dataLibrary.GetComponent<DataStorageScript>().fivestarinten = 0;

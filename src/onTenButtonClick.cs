@@ -125,6 +125,8 @@ public class onTenButtonClick : MonoBehaviour
                         }
                         dataLibrary.GetComponent<DataStorageScript>().ten_card_list[i].star = 6;
                         dataLibrary.GetComponent<DataStorageScript>().ten_card_list[i].id = ran;
+                        PlayerPrefs.SetInt(dataLibrary.GetComponent<DataStorageScript>().six_stars[ran].sprite,
+                            PlayerPrefs.GetInt(dataLibrary.GetComponent<DataStorageScript>().six_stars[ran].sprite) + 1);
                     }
                     else
                     {
@@ -144,6 +146,8 @@ public class onTenButtonClick : MonoBehaviour
                         }
                         dataLibrary.GetComponent<DataStorageScript>().ten_card_list[i].star = 5;
                         dataLibrary.GetComponent<DataStorageScript>().ten_card_list[i].id = ran;
+                        PlayerPrefs.SetInt(dataLibrary.GetComponent<DataStorageScript>().five_stars[ran].sprite,
+                            PlayerPrefs.GetInt(dataLibrary.GetComponent<DataStorageScript>().five_stars[ran].sprite) + 1);
                     }
                     isReachGuar = true;
                     // fivestarinten 0 keeps the guarantee from firing again until it is set back
