@@ -209,7 +209,7 @@ public class onTenButtonClick : MonoBehaviour
                         {
                             ran = randomUpStar(6);
                             if (ran == -1)
-                                UpRateRan = 10;
+                                UpRateRan = 1000;
                         }
                         if (UpRateRan > 500)
                         {
@@ -235,7 +235,7 @@ public class onTenButtonClick : MonoBehaviour
                         {
                             ran = randomUpStar(6);
                             if (ran == -1)
-                                UpRateRan = 10;
+                                UpRateRan = 1000;
                         }
                         if (UpRateRan > 700)
                         {
