@@ -94,7 +94,11 @@ namespace UnityEngine
             pendingScene = scene;
         }
 
-        internal static void DestroyLater(GameObject obj, float t) => doomed.Add((obj, Time.time + t));
+        internal static void DestroyLater(GameObject obj, float t)
+        {
+            if (obj != null)
+                doomed.Add((obj, Time.time + t));
+        }
 
         static void DestroyNow(GameObject obj)
         {
