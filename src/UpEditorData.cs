@@ -79,9 +79,9 @@ public class UpEditorData : MonoBehaviour
 
     void DestroyAllData()
     {
-        for(int i = 0; i < employeeCount; i++)
+        for(int i = 0; i < cardParent.transform.childCount; i++)
         {
-            Destroy(employees[i]);
+            Destroy(cardParent.transform.GetChild(i).gameObject);
         }
     }
 
