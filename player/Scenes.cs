@@ -168,11 +168,13 @@ static class Scenes
             sector.upeditor = obj;
             sector.sectorid = star;
             sector.button = sector.gameObject.AddComponent<Image>();
+            sector.button.sprite = Resources.Load<Sprite>("sector_button");
         }
         var special = ButtonObject<SectorCode_SP>("Sector28", editor.transform, s => s.Click);
         special.upeditor = obj;
         special.sectorid = 28;
         special.button = special.gameObject.AddComponent<Image>();
+        special.button.sprite = Resources.Load<Sprite>("speditorbutton");
         var field = Make("SearchField", editor.transform).AddComponent<InputField>();
         var search = ButtonObject<SearchButtonClick>("SearchButton", editor.transform, s => s.Click);
         search.result = field;
