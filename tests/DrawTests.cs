@@ -229,18 +229,18 @@ public class DrawTests : Game
             Data.fivestarinten = 1;
             Data.fivestarinten_count = 10;
             Data.hasGetNum = 0;
-            var total = Enumerable.Range(1, Data.six_star_count).Sum(i => PlayerPrefs.GetInt(Data.six_stars[i].sprite))
-                + Enumerable.Range(1, Data.five_star_count).Sum(i => PlayerPrefs.GetInt(Data.five_stars[i].sprite));
+            var total = HighCounts();
             Find<Button>("TenButton").onClick.Invoke();
             var stars = Data.ten_card_list.Select(c => c.star).ToList();
             var high = stars.Count(s => s >= 5);
             Assert.True(high > 0);
             Assert.Equal(0, Data.fivestarinten);
             Assert.Equal(10 - (9 - stars.FindLastIndex(s => s >= 5)), Data.fivestarinten_count);
-            Assert.Equal(total + high, Enumerable.Range(1, Data.six_star_count).Sum(i => PlayerPrefs.GetInt(Data.six_stars[i].sprite))
-                + Enumerable.Range(1, Data.five_star_count).Sum(i => PlayerPrefs.GetInt(Data.five_stars[i].sprite)));
+            Assert.Equal(total + high, HighCounts());
         }
     }
+
+    static int HighCounts() => Rows().Where(r => r.grade >= 5).Sum(r => PlayerPrefs.GetInt(r.sprite));
 
     [Fact]
     public void DirectModeDrawsOnlySelectedRows()

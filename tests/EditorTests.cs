@@ -6,16 +6,11 @@ using Xunit;
 
 public class EditorTests : Game
 {
-    static int Count(string name) => Player.Active().Count(o => o.name == name);
-
     static UpPrefabScript[] Cards() =>
         Player.Active().Where(o => o.name == "UpCard(Clone)").Select(o => o.GetComponent<UpPrefabScript>()).ToArray();
 
-    static string[] Names(DataStorageScript.employee_data[] tier, int count, bool reunion) =>
-        tier.Skip(1).Take(count).Where(r => (r.team == "reunion") == reunion).Select(r => r.name).ToArray();
-
-    static void AssertColor(float r, float g, float b, Color color) =>
-        Assert.Equal((r / 255, g / 255, b / 255), (color.r, color.g, color.b));
+    static string[] Names(int star, bool reunion) =>
+        Rows().Where(r => (star == 0 || r.grade == star) && (r.team == "reunion") == reunion).Select(r => r.name).ToArray();
 
     static Player Open(Player player, string sector)
     {
@@ -35,10 +30,10 @@ public class EditorTests : Game
         player.Run("click AddUpButton");
         player.Run("wait 0.1");
         Assert.Equal(1, Count("UpEditor(Clone)"));
-        Assert.Equal(Names(Data.six_stars, Data.six_star_count, false), Cards().Select(c => c.text.text));
+        Assert.Equal(Names(6, false), Cards().Select(c => c.text.text));
         player.Run("click Sector5");
         player.Run("wait 0.1");
-        Assert.Equal(Names(Data.five_stars, Data.five_star_count, false), Cards().Select(c => c.text.text));
+        Assert.Equal(Names(5, false), Cards().Select(c => c.text.text));
 
         player.Run("click 德克萨斯");
         player.Run("wait 0.7");
@@ -112,9 +107,7 @@ public class EditorTests : Game
     public void Sector28TogglesReunionCharactersAndLeavesNoCardBehind()
     {
         var player = Open(Start(), "Sector28");
-        var reunion = new[] { Data.six_stars, Data.five_stars, Data.four_stars, Data.three_stars }
-            .SelectMany(t => t.Where(r => r.team == "reunion").Select(r => r.name));
-        Assert.Equal(reunion, Cards().Select(c => c.text.text));
+        Assert.Equal(Names(0, true), Cards().Select(c => c.text.text));
         player.Run("click 霜星");
         player.Run("wait 0.1");
         Assert.True(Data.six_stars[22].available);
@@ -126,7 +119,7 @@ public class EditorTests : Game
         player.Run("click 霜星");
         player.Run("click Sector6");
         player.Run("wait 0.1");
-        Assert.Equal(Names(Data.six_stars, Data.six_star_count, false), Cards().Select(c => c.text.text));
+        Assert.Equal(Names(6, false), Cards().Select(c => c.text.text));
         player.Run("type SearchField 霜星");
         player.Run("click SearchButton");
         Assert.Equal((22, 6), (Data.up_slot_list[0].id, Data.up_slot_list[0].star));

@@ -20,4 +20,19 @@ public abstract class Game
 
     protected static string Line(Player player, string name) =>
         player.Run("show").Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
+
+    protected static int Count(string name) => Player.Active().Count(o => o.name == name);
+
+    /// <summary>Every loaded row, six-stars first.</summary>
+    protected static DataStorageScript.employee_data[] Rows() =>
+        new[] { (Data.six_stars, Data.six_star_count), (Data.five_stars, Data.five_star_count),
+            (Data.four_stars, Data.four_star_count), (Data.three_stars, Data.three_star_count) }
+        .SelectMany(tier => tier.Item1.Skip(1).Take(tier.Item2)).ToArray();
+
+    protected static void AssertColor(float r, float g, float b, Color color)
+    {
+        Assert.Equal(r / 255, color.r, 3);
+        Assert.Equal(g / 255, color.g, 3);
+        Assert.Equal(b / 255, color.b, 3);
+    }
 }

@@ -6,15 +6,6 @@ using Xunit;
 
 public class MenuTests : Game
 {
-    static int Count(string name) => Player.Active().Count(o => o.name == name);
-
-    static void AssertColor(float r, float g, float b, Color color)
-    {
-        Assert.Equal(r / 255, color.r, 3);
-        Assert.Equal(g / 255, color.g, 3);
-        Assert.Equal(b / 255, color.b, 3);
-    }
-
     [Fact]
     public void StartLoadsTheTablesPlaysTheMusicAndOneAvailableCharactersTitleVoice()
     {
@@ -22,7 +13,7 @@ public class MenuTests : Game
         Assert.Equal(22, Data.six_star_count);
         Assert.Equal("BGM: plays Music/title", Line(player, "BGM"));
         Assert.Equal("BGMButtonLabel: \"ON\"", Line(player, "BGMButtonLabel"));
-        var all = new[] { Data.six_stars, Data.five_stars, Data.four_stars, Data.three_stars }.SelectMany(t => t.Skip(1)).Where(r => r.sprite != null);
+        var all = Rows();
         for (var run = 0; run < 100; run++)
         {
             var voice = Line(player, "TitleVoice");
