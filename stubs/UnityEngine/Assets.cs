@@ -41,10 +41,8 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, rect = rect };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
 
     public static class Resources
@@ -60,7 +58,7 @@ namespace UnityEngine
             {
                 var file = Path.Combine(Application.dataPath, "Resources", path + extension);
                 if (systemTypeInstance == typeof(TextAsset) && File.Exists(file))
-                    return new TextAsset(File.ReadAllText(file)) { name = Path.GetFileName(path) };
+                    return new TextAsset(File.ReadAllText(file));
             }
             return null;
         }
@@ -78,7 +76,7 @@ namespace UnityEngine
         public static void SetInt(string key, int value) => values[key] = value;
     }
 
-    public enum AudioType { UNKNOWN, WAV, OGGVORBIS }
+    public enum AudioType { OGGVORBIS }
 
     public class WWW
     {

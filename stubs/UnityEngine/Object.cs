@@ -126,7 +126,7 @@ namespace UnityEngine
 
         Coroutine Run(IEnumerator routine, string name)
         {
-            var coroutine = new Coroutine { routine = routine, name = name, owner = this };
+            var coroutine = new Coroutine { routine = routine, name = name };
             routines.Add(coroutine);
             coroutine.Step();
             return coroutine;
@@ -167,7 +167,6 @@ namespace UnityEngine
     {
         internal IEnumerator routine;
         internal string name;
-        internal MonoBehaviour owner;
         internal bool done;
         internal int frame;
         internal float until;
@@ -211,7 +210,7 @@ namespace UnityEngine
             set => localPosition = parentTransform == null ? value : value - parentTransform.position;
         }
 
-        public Transform parent { get => parentTransform; set => SetParent(value); }
+        public Transform parent => parentTransform;
 
         // Keeps the world position, as Unity's SetParent does by default.
         public void SetParent(Transform newParent)
