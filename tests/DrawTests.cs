@@ -266,9 +266,7 @@ public class DrawTests : Game
         var player = Start();
         Data.three_stars[1].available = false;
         player.Run("click ForceButton");
-        player.Run("click AddUpButton");
-        player.Run("click Sector3");
-        player.Run("wait 0.1");
+        Open(player, "Sector3");
         player.Run("click 芬");
         player.Run("wait 1");
         Assert.Equal((1, 3), (Data.up_slot_list[0].id, Data.up_slot_list[0].star));

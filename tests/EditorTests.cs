@@ -12,14 +12,6 @@ public class EditorTests : Game
     static string[] Names(int star, bool reunion) =>
         Rows().Where(r => (star == 0 || r.grade == star) && (r.team == "reunion") == reunion).Select(r => r.name).ToArray();
 
-    static Player Open(Player player, string sector)
-    {
-        player.Run("click AddUpButton");
-        player.Run("click " + sector);
-        player.Run("wait 0.1");
-        return player;
-    }
-
     [Fact]
     public void PickingACardFillsTheFirstFreeSlotAndClosesTheEditor()
     {

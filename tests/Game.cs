@@ -21,6 +21,15 @@ public abstract class Game
     protected static string Line(Player player, string name) =>
         player.Run("show").Split('\n').FirstOrDefault(l => l.StartsWith(name + ": "));
 
+    /// <summary>Opens the rate-up editor on a tier, its cards started.</summary>
+    protected static Player Open(Player player, string sector)
+    {
+        player.Run("click AddUpButton");
+        player.Run("click " + sector);
+        player.Run("wait 0.1");
+        return player;
+    }
+
     protected static int Count(string name) => Player.Active().Count(o => o.name == name);
 
     /// <summary>Every loaded row, six-stars first.</summary>
