@@ -112,6 +112,12 @@ public class EditorTests : Game
         player.Run("click Sector6");
         player.Run("wait 0.1");
         Assert.Equal(Names(6, false), Cards().Select(c => c.text.text));
+        Data.six_stars[1].team = Data.five_stars[1].team = "reunion";
+        player.Run("click Sector28");
+        player.Run("wait 0.1");
+        player.Run("click Sector6");
+        player.Run("wait 0.1");
+        Assert.Equal(Names(6, false), Cards().Select(c => c.text.text));
         player.Run("type SearchField 霜星");
         player.Run("click SearchButton");
         Assert.Equal((22, 6), (Data.up_slot_list[0].id, Data.up_slot_list[0].star));
