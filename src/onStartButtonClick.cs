@@ -149,6 +149,8 @@ public class onStartButtonClick : MonoBehaviour
                     dataLibrary.GetComponent<DataStorageScript>().getID = id;
                     PlayerPrefs.SetInt(dataLibrary.GetComponent<DataStorageScript>().six_stars[id].sprite,
                         PlayerPrefs.GetInt(dataLibrary.GetComponent<DataStorageScript>().six_stars[id].sprite) + 1);
+                    dataLibrary.GetComponent<DataStorageScript>().fivestarinten = 0;
+                    dataLibrary.GetComponent<DataStorageScript>().fivestarinten_count = 10;
                     isReachGuar = true;
                 }
             }

@@ -186,6 +186,8 @@ public class onTenButtonClick : MonoBehaviour
                             PlayerPrefs.GetInt(
                                 dataLibrary.GetComponent<DataStorageScript>().six_stars[ran].sprite
                                 ) + 1);
+                        dataLibrary.GetComponent<DataStorageScript>().fivestarinten = 0;
+                        dataLibrary.GetComponent<DataStorageScript>().fivestarinten_count = 10;
                         isReachGuar = true;
                     }
                 }
