@@ -48,6 +48,7 @@ public class BGMController : MonoBehaviour
         {
             dataLibrary.GetComponent<DataStorageScript>().isBGM = true;
             BGM.GetComponent<AudioSource>().Play();
+            dataLibrary.GetComponent<DataStorageScript>().isBGMStart = true;
             switchPlacer.text = "ON";
         }
     }
