@@ -556,6 +556,7 @@ public class mainControlScript : MonoBehaviour
         WWW www = new WWW("file:///" + Application.dataPath + "/EmployData/CustomVoices/" + getCharAvatar + ".wav");
         yield return www;
         regVoice.clip = www.GetAudioClip();
+        www.Dispose();
     }
 
     bool CheckTypeExist(string ctype)

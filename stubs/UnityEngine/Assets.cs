@@ -78,7 +78,7 @@ namespace UnityEngine
 
     public enum AudioType { OGGVORBIS }
 
-    public class WWW
+    public class WWW : IDisposable
     {
         readonly string path;
 
@@ -86,5 +86,8 @@ namespace UnityEngine
         public WWW(string url) => path = new Uri(url).LocalPath;
 
         public AudioClip GetAudioClip() => new AudioClip { name = path };
+
+        /// <summary>The stand-in holds nothing to release.</summary>
+        public void Dispose() { }
     }
 }
