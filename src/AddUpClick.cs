@@ -33,7 +33,7 @@ public class AddUpClick : MonoBehaviour
         // to null again, so a new one can open.
         if (cloneObj == null)
         {
-            cloneObj = Instantiate(editorPrefab) as GameObject;
+            cloneObj = Instantiate(editorPrefab);
             cloneObj.transform.SetParent(editorParent.transform);
             cloneObj.transform.position = new Vector3(0f, 0f, 0f);
         }

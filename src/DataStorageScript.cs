@@ -104,22 +104,22 @@ public class DataStorageScript : MonoBehaviour
 
         for (int i = 1; i <= 5; i++)
         {
-            if (up_slot_list[i - 1].star == 6 && getShawarma == false && this.GetComponent<DataStorageScript>().up_slot_list[i - 1].id == 20)
+            if (up_slot_list[i - 1].star == 6 && getShawarma == false && up_slot_list[i - 1].id == 20)
             {
                 getShawarma = true;
                 continue;
             }
-            else if (up_slot_list[i - 1].star == 6 && getSaria == false && this.GetComponent<DataStorageScript>().up_slot_list[i - 1].id == 21)
+            else if (up_slot_list[i - 1].star == 6 && getSaria == false && up_slot_list[i - 1].id == 21)
             {
                 getSaria = true;
                 continue;
             }
-            else if (up_slot_list[i - 1].star == 5 && getSilabus == false && this.GetComponent<DataStorageScript>().up_slot_list[i - 1].id == 44)
+            else if (up_slot_list[i - 1].star == 5 && getSilabus == false && up_slot_list[i - 1].id == 44)
             {
                 getSilabus = true;
                 continue;
             }
-            else if (up_slot_list[i - 1].star != -1 && this.GetComponent<DataStorageScript>().up_slot_list[i - 1].id != -1)
+            else if (up_slot_list[i - 1].star != -1 && up_slot_list[i - 1].id != -1)
             {
                 getAnyone = true;
                 continue;
@@ -159,7 +159,7 @@ public class DataStorageScript : MonoBehaviour
         {
             for (int j = 0; j < num_columns; j++) //iterate down the 2D array table
             {
-                string value = entries[i][j].ToString(); //gets the string value from the table at the position we want
+                string value = entries[i][j]; //gets the string value from the table at the position we want
                 Debug.Log(value);
                 switch (j) //based of where we are in the row, record the value
                 {
@@ -222,7 +222,7 @@ public class DataStorageScript : MonoBehaviour
         {
             for (int j = 0; j < num_columns; j++) //iterate down the 2D array table
             {
-                string value = entries[i][j].ToString(); //gets the string value from the table at the position we want
+                string value = entries[i][j]; //gets the string value from the table at the position we want
                 Debug.Log(value);
                 switch (j) //based of where we are in the row, record the value
                 {
@@ -285,7 +285,7 @@ public class DataStorageScript : MonoBehaviour
         {
             for (int j = 0; j < num_columns; j++) //iterate down the 2D array table
             {
-                string value = entries[i][j].ToString(); //gets the string value from the table at the position we want
+                string value = entries[i][j]; //gets the string value from the table at the position we want
                 Debug.Log(value);
                 switch (j) //based of where we are in the row, record the value
                 {
@@ -348,7 +348,7 @@ public class DataStorageScript : MonoBehaviour
         {
             for (int j = 0; j < num_columns; j++) //iterate down the 2D array table
             {
-                string value = entries[i][j].ToString(); //gets the string value from the table at the position we want
+                string value = entries[i][j]; //gets the string value from the table at the position we want
                 Debug.Log(value);
                 switch (j) //based of where we are in the row, record the value
                 {

@@ -98,7 +98,7 @@ public class UpPrefabScript : MonoBehaviour
 
         if (dataLibrary.GetComponent<DataStorageScript>().randomMode == 3)
         {
-            if (button.GetComponent<Button>().interactable)
+            if (button.interactable)
             {
                 switch (star)
                 {
@@ -165,7 +165,7 @@ public class UpPrefabScript : MonoBehaviour
                 }
             }
         }
-        if (!button.GetComponent<Button>().interactable)
+        if (!button.interactable)
         {
             switch (star)
             {
@@ -223,7 +223,7 @@ public class UpPrefabScript : MonoBehaviour
             }
             else
             {
-                if (button.GetComponent<Button>().interactable)
+                if (button.interactable)
                 {
                     switch (star)
                     {
@@ -264,14 +264,14 @@ public class UpPrefabScript : MonoBehaviour
                             70f / 255f,
                             70f / 255f);
                         text.color = new Color(1f, 1f, 1f);
-                        button.GetComponent<Button>().interactable = true;
+                        button.interactable = true;
                     }
                     else
                     {
-                        button.GetComponent<Button>().interactable = false;
+                        button.interactable = false;
                     }
                 }
-                else button.GetComponent<Button>().interactable = true;
+                else button.interactable = true;
 
                 break;
             case 5:
@@ -285,14 +285,14 @@ public class UpPrefabScript : MonoBehaviour
                             70f / 255f,
                             70f / 255f);
                         text.color = new Color(1f, 1f, 1f);
-                        button.GetComponent<Button>().interactable = true;
+                        button.interactable = true;
                     }
                     else
                     {
-                        button.GetComponent<Button>().interactable = false;
+                        button.interactable = false;
                     }
                 }
-                else button.GetComponent<Button>().interactable = true;
+                else button.interactable = true;
 
                 break;
             case 4:
@@ -306,14 +306,14 @@ public class UpPrefabScript : MonoBehaviour
                             70f / 255f,
                             70f / 255f);
                         text.color = new Color(1f, 1f, 1f);
-                        button.GetComponent<Button>().interactable = true;
+                        button.interactable = true;
                     }
                     else
                     {
-                        button.GetComponent<Button>().interactable = false;
+                        button.interactable = false;
                     }
                 }
-                else button.GetComponent<Button>().interactable = true;
+                else button.interactable = true;
 
                 break;
             case 3:
@@ -327,14 +327,14 @@ public class UpPrefabScript : MonoBehaviour
                             70f / 255f,
                             70f / 255f);
                         text.color = new Color(1f, 1f, 1f);
-                        button.GetComponent<Button>().interactable = true;
+                        button.interactable = true;
                     }
                     else
                     {
-                        button.GetComponent<Button>().interactable = false;
+                        button.interactable = false;
                     }
                 }
-                else button.GetComponent<Button>().interactable = true;
+                else button.interactable = true;
 
                 break;
         }
