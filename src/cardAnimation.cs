@@ -218,8 +218,7 @@ public class cardAnimation : MonoBehaviour
 
 	bool CheckTypeExist(string ctype)
     {
-		// The bound 8 is the length of charTypeList. Adding a type means raising it too.
-		for(int i = 0; i < 8; i++)
+		for(int i = 0; i < charTypeList.Length; i++)
         {
 			if(ctype == charTypeList[i])
             {

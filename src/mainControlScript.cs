@@ -84,9 +84,6 @@ public class mainControlScript : MonoBehaviour
     int moveCount;
     int touchmode;
     
-    /// <summary>
-    /// CheckTypeExist loops a fixed 8 times, so this list must hold exactly 8 entries.
-    /// </summary>
     string[] charTypeList = new string[8] { "specialist", "supporter", "sniper", "medic", "guard", "vanguard", "defender", "caster" };
     /// <summary>
     /// Teams named here load their logo from Resources/TeamLogo; any other name is read from
@@ -561,7 +558,7 @@ public class mainControlScript : MonoBehaviour
 
     bool CheckTypeExist(string ctype)
     {
-        for(int i = 0; i < 8; i++)
+        for(int i = 0; i < charTypeList.Length; i++)
         {
             if (ctype == charTypeList[i])
             {
@@ -576,8 +573,7 @@ public class mainControlScript : MonoBehaviour
     /// </summary>
     bool CheckTeamExist(string cteam)
     {
-        int lens = charTeamList.Length;
-        for(int i = 0; i < lens; i ++)
+        for(int i = 0; i < charTeamList.Length; i ++)
         {
             if(cteam == charTeamList[i])
             {
