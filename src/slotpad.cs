@@ -77,11 +77,10 @@ public class slotpad : MonoBehaviour
         {
             if (CheckAvailable())
             {
-                // Worked numbers: 0.93333334 is 238/255 and 0.27450982 is 70/255. From grey
-                // (86/255 each), the rates 8.941176 = 152/255 × 15 and 0.94117653 = 16/255 × 15
-                // reach red in 1/15 s. The blue and grey steps use the same ×15 scaling, e.g. 5 =
-                // 85/255 × 15.
-                if(buttonr<0.93333334f)
+                // From grey (86/255 each), the rates 8.941176 = 152/255 × 15 and 0.94117653 =
+                // 16/255 × 15 reach red in 1/15 s. The blue and grey steps use the same ×15
+                // scaling, e.g. 5 = 85/255 × 15.
+                if(buttonr<238f / 255)
                 {
                     buttonr += 8.941176f * Time.deltaTime;
                     buttong -= 0.94117653f * Time.deltaTime;
@@ -89,14 +88,14 @@ public class slotpad : MonoBehaviour
                 }
                 else
                 {
-                    buttonr = 0.93333334f;
-                    buttong = 0.27450982f;
-                    buttonb = 0.27450982f;
+                    buttonr = 238f / 255;
+                    buttong = 70f / 255;
+                    buttonb = 70f / 255;
                 }
             }
             else
             {
-                if (buttonr > (0+0.003921569f))
+                if (buttonr > (1f / 255))
                 {
                     buttonr -= 5f * Time.deltaTime;
                     buttong += 3.8235297f * Time.deltaTime;
@@ -104,9 +103,9 @@ public class slotpad : MonoBehaviour
                 }
                 else
                 {
-                    buttonr = 0.003921569f;
-                    buttong = 0.5921569f;
-                    buttonb = 0.8392157f;
+                    buttonr = 1f / 255;
+                    buttong = 151f / 255;
+                    buttonb = 214f / 255;
                 }
 
             }
@@ -118,7 +117,7 @@ public class slotpad : MonoBehaviour
             // back instead.
             if (isForce)
             {
-                if(buttonr>0.3372549f)
+                if(buttonr>86f / 255)
                 {
                     buttonr -= 8.941176f * Time.deltaTime;
                     buttong += 0.94117653f * Time.deltaTime;
@@ -127,14 +126,14 @@ public class slotpad : MonoBehaviour
                 else
                 {
                     isForce = false;
-                    buttonr = 0.3372549f;
-                    buttong = 0.3372549f;
-                    buttonb = 0.3372549f;
+                    buttonr = 86f / 255;
+                    buttong = 86f / 255;
+                    buttonb = 86f / 255;
                 }
             }
             else
             {
-                if (buttonr < 0.3372549f)
+                if (buttonr < 86f / 255)
                 {
                     buttonr += 5f * Time.deltaTime;
                     buttong -= 3.8235297f * Time.deltaTime;
@@ -143,9 +142,9 @@ public class slotpad : MonoBehaviour
                 }
                 else
                 {
-                    buttonr = 0.3372549f;
-                    buttong = 0.3372549f;
-                    buttonb = 0.3372549f;
+                    buttonr = 86f / 255;
+                    buttong = 86f / 255;
+                    buttonb = 86f / 255;
                 }
 
             }
