@@ -63,9 +63,9 @@ public class slotpad : MonoBehaviour
         // then, so a new pick is dropped.
         if (dataLibrary.GetComponent<DataStorageScript>().forcemode == 0)
         {
-            if(CheckAvailable()||isForce)
+            if(CheckUnavailable()||isForce)
             {
-                if (CheckAvailable())
+                if (CheckUnavailable())
                     isForce = true;
                 dataLibrary.GetComponent<DataStorageScript>().up_slot_list[slotSerial - 1].star = -1;
                 dataLibrary.GetComponent<DataStorageScript>().up_slot_list[slotSerial - 1].id = -1;
@@ -75,7 +75,7 @@ public class slotpad : MonoBehaviour
         button.color = new Color(buttonr, buttong, buttonb, 255);
         if (dataLibrary.GetComponent<DataStorageScript>().up_slot_list[slotSerial - 1].star != -1)
         {
-            if (CheckAvailable())
+            if (CheckUnavailable())
             {
                 // From grey (86/255 each), the rates 8.941176 = 152/255 × 15 and 0.94117653 =
                 // 16/255 × 15 reach red in 1/15 s. The blue and grey steps use the same ×15
@@ -158,7 +158,7 @@ public class slotpad : MonoBehaviour
     /// </summary>
     public void Click()
     {
-        if (CheckAvailable())
+        if (CheckUnavailable())
         {
             isForce = true;
         }
@@ -170,7 +170,7 @@ public class slotpad : MonoBehaviour
     /// Returns true when the slot's character has available false; an empty slot or any other star
     /// returns false.
     /// </summary>
-    bool CheckAvailable()
+    bool CheckUnavailable()
     {
         switch(dataLibrary.GetComponent<DataStorageScript>().up_slot_list[slotSerial - 1].star)
         {
