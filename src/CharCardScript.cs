@@ -37,7 +37,7 @@ public class CharCardScript : MonoBehaviour
     private float colorg;
     private float colorb;
 
-    private bool flag;
+    private bool fadeOutStarted;
 
     // Start is called before the first frame update
     void Start()
@@ -47,7 +47,7 @@ public class CharCardScript : MonoBehaviour
         uiParent = GameObject.Find("GachaLogUI(Clone)");
 
         alpha = 0;
-        flag = false;
+        fadeOutStarted = false;
 
         SetData();
     }
@@ -55,12 +55,12 @@ public class CharCardScript : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Status is polled every frame, so flag keeps the fade-out from restarting. Alpha is
-        // forced to 1 and FadeIn is stopped by name so the two coroutines never fight over alpha.
-        if(uiParent.GetComponent<GachaUIScript>().status == 2 && flag == false)
+        // Status is polled every frame, so fadeOutStarted keeps the fade-out from restarting. Alpha
+        // is forced to 1 and FadeIn is stopped by name so the two coroutines never fight over alpha.
+        if(uiParent.GetComponent<GachaUIScript>().status == 2 && fadeOutStarted == false)
         {
             alpha = 1;
-            flag = true;
+            fadeOutStarted = true;
             StartCoroutine("FadeOut");
             StopCoroutine("FadeIn");
         }

@@ -21,14 +21,14 @@ public class UpEditorData : MonoBehaviour
     GameObject[] employees;
     int employeeCount;
 
-    bool flag;
+    bool exitflag;
 
     // Start is called before the first frame update
     void Start()
     {
         loaded = 0;
         sectorstar = 6;
-        finish = false; flag = false; forceExit = false;
+        finish = false; exitflag = false; forceExit = false;
         employees = new GameObject[100];
         employeeCount = 0;
         dataLibrary = GameObject.Find("DataStorage");
@@ -64,7 +64,7 @@ public class UpEditorData : MonoBehaviour
             loaded = sectorstar;
         }
 
-        if(finish && !flag)
+        if(finish && !exitflag)
         {
             anim.SetTrigger("End");
             Destroy(gameObject, 0.8f);
@@ -73,7 +73,7 @@ public class UpEditorData : MonoBehaviour
                 SetUpData();
             }
 
-            flag = true;
+            exitflag = true;
         }
     }
 

@@ -42,12 +42,12 @@ public class mainControlScript : MonoBehaviour
     GameObject suddenFlash;
     GameObject suddenGlitch;
     GameObject permenantGlitch;
-    bool flag1 = false;
-    bool flag2 = false;
-    bool flag3 = false;
-    bool flag4 = false;
-    bool flag5 = false;
-    bool flag6 = false;
+    bool star1Shown = false;
+    bool star2Shown = false;
+    bool star3Shown = false;
+    bool star4Shown = false;
+    bool star5Shown = false;
+    bool star6Shown = false;
     bool sound3 = false;
     bool sound4 = false;
     bool sound5 = false;
@@ -160,12 +160,12 @@ public class mainControlScript : MonoBehaviour
         suddenGlitch.SetActive(false);
         permenantGlitch.SetActive(false);
 
-        flag1 = false;
-        flag2 = false;
-        flag3 = false;
-        flag4 = false;
-        flag5 = false;
-        flag6 = false;
+        star1Shown = false;
+        star2Shown = false;
+        star3Shown = false;
+        star4Shown = false;
+        star5Shown = false;
+        star6Shown = false;
         sound3 = false;
         sound4 = false;
         sound5 = false;
@@ -205,37 +205,37 @@ public class mainControlScript : MonoBehaviour
         }
 
         currentTime = Time.time;
-        if (currentTime - staticTime >= 0.2f && flag1 == false)
+        if (currentTime - staticTime >= 0.2f && star1Shown == false)
         {
             star1.SetActive(true);
-            flag1 = true;
+            star1Shown = true;
         }
         // Stars 1 to 3 always appear. Stars 4 to 6 also need the rarity, so a 5-star draw shows
         // stars at 0.2, 0.3, 0.4, 0.5 and 0.6 s.
-        if (currentTime - staticTime >= 0.3f && flag2 == false)
+        if (currentTime - staticTime >= 0.3f && star2Shown == false)
         {
             star2.SetActive(true);
-            flag2 = true;
+            star2Shown = true;
         }
-        if (currentTime - staticTime >= 0.4f && flag3 == false)
+        if (currentTime - staticTime >= 0.4f && star3Shown == false)
         {
             star3.SetActive(true);
-            flag3 = true;
+            star3Shown = true;
         }
-        if (currentTime - staticTime >= 0.5f && flag4 == false && stars >= 4)
+        if (currentTime - staticTime >= 0.5f && star4Shown == false && stars >= 4)
         {
             star4.SetActive(true);
-            flag4 = true;
+            star4Shown = true;
         }
-        if (currentTime - staticTime >= 0.6f && flag5 == false && stars >= 5)
+        if (currentTime - staticTime >= 0.6f && star5Shown == false && stars >= 5)
         {
             star5.SetActive(true);
-            flag5 = true;
+            star5Shown = true;
         }
-        if (currentTime - staticTime >= 0.7f && flag6 == false && stars >= 6)
+        if (currentTime - staticTime >= 0.7f && star6Shown == false && stars >= 6)
         {
             star6.SetActive(true);
-            flag6 = true;
+            star6Shown = true;
         }
 
         // Skipping plays the reveal sound at once instead of waiting for 0.7 s.

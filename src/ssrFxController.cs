@@ -17,7 +17,7 @@ public class ssrFxController : MonoBehaviour
     private GameObject guangyun;
     private GameObject guangyun2;
     private GameObject yuanpan;
-    private bool flag;
+    private bool effectStarted;
     private bool isFit = false;
 
     // Use this for initialization
@@ -72,13 +72,13 @@ public class ssrFxController : MonoBehaviour
         xingdian.SetActive(false);
         xingdian2.SetActive(false);
         yuanpan.SetActive(false);
-        flag = false;
+        effectStarted = false;
     }
 
     // Update is called once per frame
     void Update()
     {
-        if (commonAnim.GetFloat("OpenFloat") >= 0.45f && isFit == true && !flag)
+        if (commonAnim.GetFloat("OpenFloat") >= 0.45f && isFit == true && !effectStarted)
         {
             if (dataLibrary.GetComponent<DataStorageScript>().performance == 0)
             {
@@ -90,7 +90,7 @@ public class ssrFxController : MonoBehaviour
             guangyunAnim.SetTrigger("startGuangyun");
             guangyunAnim2.SetTrigger("startGuangyun");
             scenecamera.SetTrigger("isSixStars");
-            flag = true;
+            effectStarted = true;
         }
     }
 }

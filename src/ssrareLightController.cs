@@ -3,10 +3,10 @@ using UnityEngine;
 public class ssrareLightController : MonoBehaviour
 {
     // Flags
-    private bool flag1;
-    private bool flag2;
-    private bool flag3;
-    private bool flag4;
+    private bool pillar1Lit;
+    private bool pillar2Lit;
+    private bool pillar3Lit;
+    private bool pillar4Lit;
     private bool isFit = false;
 
     // Parent Obj and Peripheral Systems
@@ -94,10 +94,10 @@ public class ssrareLightController : MonoBehaviour
         lightPillar3.SetActive(false);
         lightPillar4.SetActive(false);
 
-        flag1 = false;
-        flag2 = false;
-        flag3 = false;
-        flag4 = false;
+        pillar1Lit = false;
+        pillar2Lit = false;
+        pillar3Lit = false;
+        pillar4Lit = false;
     }
 
     // Update is called once per frame
@@ -106,83 +106,83 @@ public class ssrareLightController : MonoBehaviour
         if (commonAnim.GetFloat("OpenFloat") >= 0.1f && isFit == true)
         {
             lightPillar1.SetActive(true);
-            if (flag1 == false)
+            if (pillar1Lit == false)
             {
                 zip1.Play();
                 normalpad.volume = 0.05F + 0.95F / 4.0F;
-                flag1 = true;
+                pillar1Lit = true;
             }
         }
         else
         {
-            if (flag1 == true)
+            if (pillar1Lit == true)
             {
                 lightPillar1.SetActive(false);
                 normalpad.volume = 0.05F;
-                flag1 = false;
+                pillar1Lit = false;
             }
         }
         if (commonAnim.GetFloat("OpenFloat") >= 0.2f && isFit == true)
         {
             lightPillar2.SetActive(true);
-            if (flag2 == false)
+            if (pillar2Lit == false)
             {
                 zip2.Play();
                 normalpad.volume = 0.05F + 0.95F / 4.0F * 2;
-                flag2 = true;
+                pillar2Lit = true;
             }
         }
         else
         {
-            if (flag2 == true)
+            if (pillar2Lit == true)
             {
                 lightPillar2.SetActive(false);
                 normalpad.volume = 0.05F + 0.95F / 4.0F;
-                flag2 = false;
+                pillar2Lit = false;
             }
         }
         if (commonAnim.GetFloat("OpenFloat") >= 0.35f && isFit == true)
         {
             lightPillar3.SetActive(true);
-            if (flag3 == false)
+            if (pillar3Lit == false)
             {
                 zip3.Play();
                 normalpad.volume = 0.05F + 0.95F / 4.0F * 3;
-                flag3 = true;
+                pillar3Lit = true;
             }
         }
         else
         {
-            if (flag3 == true)
+            if (pillar3Lit == true)
             {
                 lightPillar3.SetActive(false);
                 normalpad.volume = 0.05F + 0.95F / 4.0F * 2;
-                flag3 = false;
+                pillar3Lit = false;
             }
         }
         if (commonAnim.GetFloat("OpenFloat") >= 0.45f && isFit == true)
         {
             lightPillar4.SetActive(true);
-            if (flag4 == false)
+            if (pillar4Lit == false)
             {
                 zip4.Play();
                 rayEffect.SetTrigger("startHuan");
                 rayEffect2.SetTrigger("startHuan");
                 normalpad.volume = 0.05F + 0.95F / 4.0F * 4;
-                flag4 = true;
+                pillar4Lit = true;
             }
         }
         else
         {
-            if (flag4 == true)
+            if (pillar4Lit == true)
             {
                 lightPillar4.SetActive(false);
                 normalpad.volume = 0.05F + 0.95F / 4.0F * 3;
-                flag4 = false;
+                pillar4Lit = false;
             }
         }
 
-        if (flag4 == true)
+        if (pillar4Lit == true)
         {
             if (normalpad.volume > 0.0F)
             {
