@@ -24,9 +24,9 @@ public class onStartButtonClick : MonoBehaviour
     }
     private bool CheckDirectSelection()
     {
-        int ss = dataLibrary.GetComponent<DataStorageScript>().six_star_count;
+        int count = dataLibrary.GetComponent<DataStorageScript>().six_star_count;
         int counter = 0;
-        for (int i = 1; i <= ss; i++)
+        for (int i = 1; i <= count; i++)
         {
             if (dataLibrary.GetComponent<DataStorageScript>().six_stars[i].isSelected == true)
             {
@@ -37,9 +37,9 @@ public class onStartButtonClick : MonoBehaviour
         {
             return false;
         }
-        ss = dataLibrary.GetComponent<DataStorageScript>().five_star_count;
+        count = dataLibrary.GetComponent<DataStorageScript>().five_star_count;
         counter = 0;
-        for (int i = 1; i <= ss; i++)
+        for (int i = 1; i <= count; i++)
         {
             if (dataLibrary.GetComponent<DataStorageScript>().five_stars[i].isSelected == true)
             {
@@ -50,9 +50,9 @@ public class onStartButtonClick : MonoBehaviour
         {
             return false;
         }
-        ss = dataLibrary.GetComponent<DataStorageScript>().four_star_count;
+        count = dataLibrary.GetComponent<DataStorageScript>().four_star_count;
         counter = 0;
-        for (int i = 1; i <= ss; i++)
+        for (int i = 1; i <= count; i++)
         {
             if (dataLibrary.GetComponent<DataStorageScript>().four_stars[i].isSelected == true)
             {
@@ -63,9 +63,9 @@ public class onStartButtonClick : MonoBehaviour
         {
             return false;
         }
-        ss = dataLibrary.GetComponent<DataStorageScript>().three_star_count;
+        count = dataLibrary.GetComponent<DataStorageScript>().three_star_count;
         counter = 0;
-        for (int i = 1; i <= ss; i++)
+        for (int i = 1; i <= count; i++)
         {
             if (dataLibrary.GetComponent<DataStorageScript>().three_stars[i].isSelected == true)
             {
@@ -359,21 +359,21 @@ public class onStartButtonClick : MonoBehaviour
     }
     private int randomUpStar(int star)
     {
-        int[] ss = new int[5];
-        int a = 0;
+        int[] upStarIndex = new int[5];
+        int avail = 0;
         int result;
         for (int i = 0; i <= 4; i++)
         {
             if (dataLibrary.GetComponent<DataStorageScript>().up_slot_list[i].id != -1 && dataLibrary.GetComponent<DataStorageScript>().up_slot_list[i].star == star)
             {
-                ss[a] = dataLibrary.GetComponent<DataStorageScript>().up_slot_list[i].id;
-                a++;
+                upStarIndex[avail] = dataLibrary.GetComponent<DataStorageScript>().up_slot_list[i].id;
+                avail++;
             }
         }
-        result = UnityEngine.Random.Range(0, a);
-        if (a > 0)
+        result = UnityEngine.Random.Range(0, avail);
+        if (avail > 0)
         {
-            return ss[result];
+            return upStarIndex[result];
         }
         else
         {
