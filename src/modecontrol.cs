@@ -18,50 +18,50 @@ public class modecontrol : MonoBehaviour
         notUpWarning.SetActive(false);
         if (dataLibrary.GetComponent<DataStorageScript>().isArknightsStart == false)
         {
-            int isthemusic = UnityEngine.Random.Range(1, 21);
-            int startlevel;
-            if (isthemusic <= 5)
+            int voiceRoll = UnityEngine.Random.Range(1, 21);
+            int voiceId;
+            if (voiceRoll <= 5)
             {
-                startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().six_star_count + 1);
-                while (!dataLibrary.GetComponent<DataStorageScript>().six_stars[startlevel].available)
+                voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().six_star_count + 1);
+                while (!dataLibrary.GetComponent<DataStorageScript>().six_stars[voiceId].available)
                 {
-                    startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().six_star_count + 1);
+                    voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().six_star_count + 1);
                 }
                 arknights.clip = Resources.Load("EmployVoice/" +
-                    dataLibrary.GetComponent<DataStorageScript>().six_stars[startlevel].sprite +
+                    dataLibrary.GetComponent<DataStorageScript>().six_stars[voiceId].sprite +
                     "/CN_037", typeof(AudioClip)) as AudioClip;
             }
-            else if (isthemusic > 5 && isthemusic <= 10)
+            else if (voiceRoll > 5 && voiceRoll <= 10)
             {
-                startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().five_star_count + 1);
-                while (!dataLibrary.GetComponent<DataStorageScript>().five_stars[startlevel].available)
+                voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().five_star_count + 1);
+                while (!dataLibrary.GetComponent<DataStorageScript>().five_stars[voiceId].available)
                 {
-                    startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().five_star_count + 1);
+                    voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().five_star_count + 1);
                 }
                 arknights.clip = Resources.Load("EmployVoice/" +
-                    dataLibrary.GetComponent<DataStorageScript>().five_stars[startlevel].sprite +
+                    dataLibrary.GetComponent<DataStorageScript>().five_stars[voiceId].sprite +
                     "/CN_037", typeof(AudioClip)) as AudioClip;
             }
-            else if (isthemusic > 10 && isthemusic <= 15)
+            else if (voiceRoll > 10 && voiceRoll <= 15)
             {
-                startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().four_star_count + 1);
-                while (!dataLibrary.GetComponent<DataStorageScript>().four_stars[startlevel].available)
+                voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().four_star_count + 1);
+                while (!dataLibrary.GetComponent<DataStorageScript>().four_stars[voiceId].available)
                 {
-                    startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().four_star_count + 1);
+                    voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().four_star_count + 1);
                 }
                 arknights.clip = Resources.Load("EmployVoice/" +
-                    dataLibrary.GetComponent<DataStorageScript>().four_stars[startlevel].sprite +
+                    dataLibrary.GetComponent<DataStorageScript>().four_stars[voiceId].sprite +
                     "/CN_037", typeof(AudioClip)) as AudioClip;
             }
-            else if (isthemusic > 15 && isthemusic <= 20)
+            else if (voiceRoll > 15 && voiceRoll <= 20)
             {
-                startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().three_star_count + 1);
-                while ((!dataLibrary.GetComponent<DataStorageScript>().three_stars[startlevel].available) || dataLibrary.GetComponent<DataStorageScript>().three_stars[startlevel].engName == "Catapult")
+                voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().three_star_count + 1);
+                while ((!dataLibrary.GetComponent<DataStorageScript>().three_stars[voiceId].available) || dataLibrary.GetComponent<DataStorageScript>().three_stars[voiceId].engName == "Catapult")
                 {
-                    startlevel = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().three_star_count + 1);
+                    voiceId = UnityEngine.Random.Range(1, dataLibrary.GetComponent<DataStorageScript>().three_star_count + 1);
                 }
                 arknights.clip = Resources.Load("EmployVoice/" +
-                    dataLibrary.GetComponent<DataStorageScript>().three_stars[startlevel].sprite +
+                    dataLibrary.GetComponent<DataStorageScript>().three_stars[voiceId].sprite +
                     "/CN_037", typeof(AudioClip)) as AudioClip;
             }
             arknights.Play();
